@@ -70,7 +70,7 @@ public static class Host
             Engine.Frame();
     }
 
-    // A touch for one frame on the screen point of the named object.
+    // A touch for one frame on the screen point of the named object, then its release.
     static void Tap(string name)
     {
         GameObject target = GameObject.Find(name);
@@ -84,6 +84,7 @@ public static class Host
         Input.touching = true;
         Engine.Frame();
         Input.touching = false;
+        Engine.Frame();
     }
 
     // As a tk2d button sends it: the method on the active behaviour that has it, then a frame.

@@ -244,8 +244,9 @@ public static class Scenes
 
     static GameObject[] TrackSet(string set) => Enumerable.Range(0, 3).Select(i => Track(set + "_" + i)).ToArray();
 
-    // Three screens long (57.6) from 9.6 below its root; the CheckPoint is passed before its top
-    // edge comes into view, and the next track is laid TrackLength above.
+    // Three screens long (57.6) from 9.6 below its root, the road 7 wide between boundaries wide
+    // enough that a car steering at full tilt does not cross them in one step. The CheckPoint is
+    // passed before the top edge comes into view, and the next track is laid TrackLength above.
     static GameObject Track(string name)
     {
         GameObject track = Picture(name, "track_" + name).gameObject;
@@ -255,10 +256,10 @@ public static class Scenes
         track.AddComponent<TrackTransformation>();
         foreach (string side in new[] { "LeftBoundry", "RightBoundry" })
         {
-            GameObject boundary = Make(side, track.transform, side == "LeftBoundry" ? -4 : 4, 19.2f);
+            GameObject boundary = Make(side, track.transform, side == "LeftBoundry" ? -5.5f : 5.5f, 19.2f);
             boundary.tag = side;
             boundary.layer = LayerMask.NameToLayer(side);
-            boundary.AddComponent<BoxCollider2D>().size = new Vector2(1, 57.6f);
+            boundary.AddComponent<BoxCollider2D>().size = new Vector2(4, 57.6f);
         }
         GameObject checkPoint = Make("CheckPoint", track.transform, 0, 19.2f);
         checkPoint.tag = "CheckPoint";

@@ -37,4 +37,70 @@ public class RaceTests
         first.GetComponent<Track>().Recycle();
         Assert.Equal(1, ObjectPoolExtensions.Count(prefab));
     }
+
+    static Transform SpawnWhiteCar(Vector3 offset)
+    {
+        Transform player = GameObject.Find("PlayerCar").transform;
+        Transform car = GamePoolManager.Instance.CarPool.Spawn(Game.Find<CarGeneratorPool>("CarGeneratorPool").whiteCar, player.position + offset, Quaternion.identity);
+        car.position = player.position + offset;
+        return car;
+    }
+
+    [Fact]
+    public void J6_DrivingSpeedsUpCountsDistanceSteersAndLaysTracks()
+    {
+        if (Game.Isolate(this))
+            return;
+        Game.Start();
+        Game.Race();
+        Game.Play("hold 3");
+        Assert.InRange(GameManager.Instance.CarSpeed, 55, 60);
+        Assert.True(Game.Find<SpriteRenderer>("FireParticle").enabled);
+        var tracks = GameManager.Instance.AllocatedTrackList;
+        Assert.Equal(2, tracks.Count);
+        Assert.Equal(GameManager.Instance.TrackLength, tracks[1].transform.position.y - tracks[0].transform.position.y, 1);
+
+        Game.Play("tilt -1", "wait 4");
+        Assert.InRange(GameManager.Instance.CarSpeed, 40, 45);
+        Assert.False(Game.Find<SpriteRenderer>("FireParticle").enabled);
+        Assert.Equal(2, tracks.Count(t => t.activeSelf));
+        Assert.InRange(tracks[0].transform.position.y, -45, -10);
+        Assert.Equal(GameManager.Instance.TrackLength, tracks[1].transform.position.y - tracks[0].transform.position.y, 1);
+        Assert.True(int.Parse(Game.Find<tk2dTextMesh>("Distance").text) > 300);
+        Assert.Equal(-1.5, GameObject.Find("PlayerCar").transform.position.x, 2);
+    }
+
+    [Fact]
+    public void J8_PassingAWhiteCarScoresFiftyOnce()
+    {
+        if (Game.Isolate(this))
+            return;
+        Game.Start();
+        Game.Race();
+        Game.Play("hold 2");
+        SpawnWhiteCar(new Vector3(-1, 0.5f, 0));
+        Game.Play("wait 2");
+        Assert.Equal(50, GameManager.Instance.Score);
+        Assert.Equal("50", Game.Find<tk2dTextMesh>("FlyingScore").text);
+    }
+
+    [Fact]
+    public void J11_HittingACarTakesALifeAndRespawnsTheCar()
+    {
+        if (Game.Isolate(this))
+            return;
+        System.IO.StringWriter output = Game.Start();
+        Game.Race();
+        Game.Play("hold 2");
+        SpawnWhiteCar(new Vector3(0, 1.5f, 0));
+        Game.Play("wait 1");
+        Assert.Contains("sound Accident", output.ToString());
+        Assert.True(GameManager.Instance.IsPlayerCarDead);
+        Assert.False(Game.Find<SpriteRenderer>("PlayerCar").enabled);
+        Game.Play("wait 3");
+        Assert.Equal(2, GameManager.Instance.Life);
+        Assert.Equal("life_off", Game.Find<SpriteRenderer>("Life3").sprite.name);
+        Assert.False(GameManager.Instance.IsPlayerCarDead);
+        Assert.Equal(-3, GameObject.Find("PlayerCar").transform.position.y, 3);
+    }
 }

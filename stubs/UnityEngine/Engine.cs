@@ -57,16 +57,12 @@ namespace UnityEngine
         {
             now += Time.deltaTime;
             Input.NextFrame();
-            foreach (Behaviour b in Live<Behaviour>())
-                if (b.awake && !b.started)
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
+            StartDue();
             if (Time.timeScale > 0)
             {
                 Broadcast("FixedUpdate");
                 Physics2D.Step();
+                StartDue();
             }
             Broadcast("Update");
             foreach (Routine r in routines.ToArray())
@@ -81,6 +77,17 @@ namespace UnityEngine
             }
             if (pendingLevel != null)
                 Load();
+        }
+
+        // As in Unity, what the physics step made starts before this frame's Update.
+        static void StartDue()
+        {
+            foreach (Behaviour b in Live<Behaviour>())
+                if (b.awake && !b.started)
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
         }
 
         static void Broadcast(string message)
