@@ -52,6 +52,7 @@ if(Everyplay.IsRecording())
         yourScore.text = GameManager.Instance.Score.ToString();
         highDistance.text = PlayerPrefs.GetInt("HighDistance").ToString();
         yourDistance.text = GameManager.Instance.Distance.ToString(); AdsCount++;
+        ReportScore(GameManager.Instance.Score, "YOUR_LEADERBOARD_ID");
         ShowAds(AdsCount);
 
 

@@ -72,10 +72,7 @@ public class MenuSceneButtonHandler : MonoBehaviour
     
     public void OnGamecenterClicked()
     {
-        if (Social.localUser.authenticated)
-        {
-            Social.localUser.Authenticate(ProcessAuthentication);
-        }
+        Social.localUser.Authenticate(ProcessAuthentication);
     }
     
     void ProcessAuthentication (bool success)

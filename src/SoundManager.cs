@@ -207,6 +207,7 @@ public class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("Sound") == 1 && !carEngineHigh.isPlaying)
 		{
+			carEngineHigh.Play();
 		}
 	}
 	
@@ -222,6 +223,7 @@ public class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("Sound") == 1 && !carEngineLow.isPlaying)
 		{
+			carEngineLow.Play();
 		}
 	}
 	

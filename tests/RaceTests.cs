@@ -103,4 +103,32 @@ public class RaceTests
         Assert.False(GameManager.Instance.IsPlayerCarDead);
         Assert.Equal(-3, GameObject.Find("PlayerCar").transform.position.y, 3);
     }
+
+    [Fact]
+    public void J15_GameSoundsPlayAtTheirMomentsOnlyWithSoundOn()
+    {
+        if (Game.Isolate(this))
+            return;
+        System.IO.StringWriter output = Game.Start();
+        Game.Race();
+        Game.Play("wait 1");
+        Assert.Matches("sound GameSceneBackground\nsound GameStart\\d\n", output.ToString());
+        Game.Play("hold 1");
+        Assert.EndsWith("sound CarEngineHigh\n", output.ToString());
+        output.GetStringBuilder().Clear();
+        Game.Play("wait 0.1");
+        Assert.StartsWith("sound CarEngineLow\n", output.ToString());
+        SpawnWhiteCar(new Vector3(0, 1.5f, 0));
+        Game.Play("wait 2");
+        Assert.Matches("sound Accident\n(.*\n)*sound Crash\\d\n", output.ToString());
+
+        PlayerPrefs.SetInt("Sound", 0);
+        Game.Race();
+        output.GetStringBuilder().Clear();
+        Game.Play("hold 1", "wait 1");
+        SpawnWhiteCar(new Vector3(0, 1.5f, 0));
+        Game.Play("wait 2");
+        Assert.True(GameManager.Instance.IsPlayerCarDead);
+        Assert.DoesNotContain("sound", output.ToString());
+    }
 }
