@@ -38,13 +38,15 @@ public class RaceTests
         Assert.Equal(1, ObjectPoolExtensions.Count(prefab));
     }
 
-    static Transform SpawnWhiteCar(Vector3 offset)
+    // Placed after the spawn, so that the car's own on-road check does not move it.
+    static Transform Spawn(Transform prefab, Vector3 offset)
     {
-        Transform player = GameObject.Find("PlayerCar").transform;
-        Transform car = GamePoolManager.Instance.CarPool.Spawn(Game.Find<CarGeneratorPool>("CarGeneratorPool").whiteCar, player.position + offset, Quaternion.identity);
-        car.position = player.position + offset;
+        Transform car = GamePoolManager.Instance.CarPool.Spawn(prefab, Vector3.zero, Quaternion.identity);
+        car.position = GameObject.Find("PlayerCar").transform.position + offset;
         return car;
     }
+
+    static Transform SpawnWhiteCar(Vector3 offset) => Spawn(Game.Find<CarGeneratorPool>("CarGeneratorPool").whiteCar, offset);
 
     [Fact]
     public void J6_DrivingSpeedsUpCountsDistanceSteersAndLaysTracks()
@@ -130,5 +132,301 @@ public class RaceTests
         Game.Play("wait 2");
         Assert.True(GameManager.Instance.IsPlayerCarDead);
         Assert.DoesNotContain("sound", output.ToString());
+    }
+
+    // As invisibility does: the player's layer ignores the traffic's, so a long race has no crash.
+    static void LetTrafficThrough(bool through = true)
+    {
+        foreach (string layer in new[] { "RedCar", "SkyBlueCar", "WhiteCar" })
+            Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("PlayerCar"), LayerMask.NameToLayer(layer), through);
+    }
+
+    [Fact]
+    public void J7_TrafficSpawnsWhiteFirstSitsOnTheRoadMovesAndLeaves()
+    {
+        if (Game.Isolate(this))
+            return;
+        Game.Start();
+        Game.Race();
+        LetTrafficThrough();
+        Game.Play("wait 0.5");
+        Assert.Empty(GameManager.Instance.Cars);
+        Game.Play("hold 40");
+        var cars = GameManager.Instance.Cars;
+        Assert.InRange(cars.Count, 13, 28);
+        Assert.All(cars.Take(11), car => Assert.Equal("WhiteCar", car.name));
+        Assert.Contains(cars.Skip(11), car => car.name != "WhiteCar");
+        Assert.True(cars.Distinct().Count() < cars.Count);
+        Assert.All(cars.Where(car => car.gameObject.activeSelf), car => Assert.InRange(car.position.x, -1.5, 1.5));
+
+        CarGeneratorPool generator = Game.Find<CarGeneratorPool>("CarGeneratorPool");
+        Game.Play("tilt 1");
+        Transform red = Spawn(generator.redCar, new Vector3(-0.5f, 2, 0));
+        Transform blue = Spawn(generator.skyBlueCar, new Vector3(-1, 3.5f, 0));
+        Vector3 redStart = red.position, blueStart = blue.position;
+        Game.Play("wait 0.2");
+        Assert.True(red.position.x > redStart.x);
+        Assert.True(blue.position.x > blueStart.x);
+        Assert.True(blue.position.y < blueStart.y);
+        Game.Play("wait 1.8");
+        float turned = blue.position.x;
+        Game.Play("wait 0.4");
+        Assert.True(blue.position.x < turned);
+    }
+
+    [Fact]
+    public void J9_FuelDropsWarnsIsRefilledByFuelCarsAndEndsTheGameWhenEmpty()
+    {
+        if (Game.Isolate(this))
+            return;
+        System.IO.StringWriter output = Game.Start();
+        Game.Race();
+        LetTrafficThrough();
+        tk2dUIProgressBar bar = Game.Find<tk2dUIProgressBar>("FuelBar");
+        float fuel = 500, last = 0;
+        for (int frame = 1; frame <= 50 * 16; frame++)
+        {
+            Engine.Frame();
+            if (GameManager.Instance.Fuel == fuel)
+                continue;
+            Assert.InRange(fuel - GameManager.Instance.Fuel, 15, 19);
+            Assert.InRange(frame - last, 150, 251);
+            fuel = GameManager.Instance.Fuel;
+            last = frame;
+            Assert.Equal(fuel.ToString(), Game.Find<tk2dTextMesh>("Fuel").text);
+            Assert.Equal(fuel / 500, bar.Value, 3);
+        }
+        Assert.True(fuel < 470);
+
+        GameManager.Instance.Fuel = 340;
+        Game.Play("wait 3.1");
+        Transform fuelCar = GameObject.FindGameObjectWithTag("FuelCar").transform;
+        fuelCar.position = GameObject.Find("PlayerCar").transform.position + new Vector3(0, 1, 0);
+        output.GetStringBuilder().Clear();
+        int score = GameManager.Instance.Score;
+        Game.Play("wait 0.5");
+        Assert.Contains("sound FuelCollect", output.ToString());
+        Assert.True(fuelCar == null);
+        Assert.Contains(Engine.Live<tk2dTextMesh>(), text => text.name == "FlyingScore" && text.text == "1500");
+        Assert.InRange(GameManager.Instance.Score - score, 1500, 1650);
+        Assert.InRange(GameManager.Instance.Fuel, 340 - 19 + 30, 340 + 39);
+
+        GameManager.Instance.Fuel = 20;
+        Game.Find<GameController>("GameController").SetFuel(20);
+        Assert.Contains("sound FuelWarning", output.ToString());
+        Game.Play("wait 12");
+        Assert.Equal("0", Game.Find<tk2dTextMesh>("Fuel").text);
+        Assert.True(GameManager.Instance.IsPlayerCarDead);
+        Assert.NotNull(GameObject.Find("GameOver"));
+    }
+
+    [Fact]
+    public void J10_PowerUpsAppearOnTheRoadTheShieldTakesOneHitInvisibilityLetsCarsThrough()
+    {
+        if (Game.Isolate(this))
+            return;
+        System.IO.StringWriter output = Game.Start();
+        Game.Race();
+        LetTrafficThrough();
+        GameObject power = null;
+        Input.touching = true;
+        for (int frame = 0; frame < 50 * 25 && power == null; frame++)
+        {
+            Engine.Frame();
+            power = GameObject.FindGameObjectWithTag("Shield") ?? GameObject.FindGameObjectWithTag("Invisible");
+        }
+        Input.touching = false;
+        Assert.InRange(GameManager.Instance.Distance, 1500, 1600);
+        Engine.Frame();
+        Assert.InRange(power.transform.position.x, -1.5, 1.5);
+        Object.Destroy(power);
+        LetTrafficThrough(false);
+
+        GameObject[] powers = Game.Find<PowerUpGenerator>("PowerUpGenerator").powers;
+        Transform player = GameObject.Find("PlayerCar").transform;
+        Object.Instantiate(powers[0], player.position + new Vector3(0, 1, 0), Quaternion.identity);
+        Game.Play("wait 0.5");
+        Assert.True(GameManager.Instance.IsShieldPower);
+        Assert.True(Game.Find<SpriteRenderer>("ShieldPower").enabled);
+        SpawnWhiteCar(new Vector3(0, 1.5f, 0));
+        Game.Play("wait 1");
+        Assert.False(GameManager.Instance.IsShieldPower);
+        Assert.False(GameManager.Instance.IsPlayerCarDead);
+
+        Object.Instantiate(powers[1], player.position + new Vector3(0, 1, 0), Quaternion.identity);
+        Game.Play("wait 0.5");
+        Assert.Contains("sound InvisiblePowerUp", output.ToString());
+        Assert.True(Game.Find<SpriteRenderer>("Invisible").enabled);
+        SpawnWhiteCar(new Vector3(0, 1.5f, 0));
+        Game.Play("wait 1");
+        Assert.False(GameManager.Instance.IsPlayerCarDead);
+        Game.Play("wait 5");
+        Assert.False(Game.Find<SpriteRenderer>("Invisible").enabled);
+        SpawnWhiteCar(new Vector3(0, 1.5f, 0));
+        Game.Play("wait 1");
+        Assert.True(GameManager.Instance.IsPlayerCarDead);
+    }
+
+    static void GameOverOnce()
+    {
+        GameObject panel = Game.Find<PlayerCar>("PlayerCar").GameOver;
+        panel.SetActive(false);
+        panel.SetActive(true);
+    }
+
+    [Fact]
+    public void J12_GameOverSavesAndShowsBestsReportsAndPromptsReviewOnTheFifth()
+    {
+        if (Game.Isolate(this))
+            return;
+        System.IO.StringWriter output = Game.Start();
+        Game.Race();
+        Game.Play("hold 1");
+        GameManager.Instance.Score = 300;
+        int distance = GameManager.Instance.Distance;
+        GameOverOnce();
+        Assert.Equal(300, PlayerPrefs.GetInt("HighScore"));
+        Assert.Equal(distance, PlayerPrefs.GetInt("HighDistance"));
+        Assert.Null(GameObject.Find("Score"));
+        Assert.Equal("300", Game.Find<tk2dTextMesh>("YourScore").text);
+        Assert.Contains("Reporting score 300 on leaderboard YOUR_LEADERBOARD_ID", output.ToString());
+
+        Game.Play("click OnRestartButtonClicked");
+        GameManager.Instance.Score = 100;
+        GameOverOnce();
+        Assert.Equal("300", Game.Find<tk2dTextMesh>("HighScore").text);
+        Assert.Equal("100", Game.Find<tk2dTextMesh>("YourScore").text);
+        Assert.Equal("0", Game.Find<tk2dTextMesh>("YourDistance").text);
+        GameOverOnce();
+        GameOverOnce();
+        Assert.DoesNotContain("heyzap video", output.ToString());
+        Assert.DoesNotContain("heyzap interstitial", output.ToString());
+
+        GameOverOnce();
+        Assert.Null(GameObject.Find("GameOver"));
+        Assert.NotNull(GameObject.Find("ReviewPopUP"));
+        Game.Play("click OnUnlockButtonClicked");
+        Assert.Contains("url https://play.google.com/store/apps/details?id=com.example.app", output.ToString());
+        Assert.Equal(1, PlayerPrefs.GetInt("CarUnlocked"));
+        Assert.Null(GameObject.Find("ReviewPopUP"));
+        Assert.NotNull(GameObject.Find("StatsTexts"));
+        Game.Play("click OnRestartButtonClicked", "wait 0.02");
+        Assert.Equal("unlocked_car", Game.Find<SpriteRenderer>("PlayerCar").sprite.name);
+    }
+
+    [Fact]
+    public void GameOverCycleOfEightPromptsOnTheFifthUntilNeverAskAndRestartsAfterTheEighth()
+    {
+        if (Game.Isolate(this))
+            return;
+        Game.Start();
+        Game.Race();
+        for (int run = 1; run <= 4; run++)
+            GameOverOnce();
+        GameOverOnce();
+        Assert.NotNull(GameObject.Find("ReviewPopUP"));
+        Game.Play("click OnNotNowClicked");
+        Assert.Equal(0, PlayerPrefs.GetInt("NeverAsk"));
+        GameOverOnce();
+        GameOverOnce();
+        for (int run = 1; run <= 5; run++)
+            GameOverOnce();
+        Assert.NotNull(GameObject.Find("ReviewPopUP"));
+        Game.Play("click OnDontAskClicked");
+        Assert.Equal(1, PlayerPrefs.GetInt("NeverAsk"));
+        for (int run = 7; run <= 13; run++)
+            GameOverOnce();
+        Assert.Null(GameObject.Find("ReviewPopUP"));
+        Assert.NotNull(GameObject.Find("GameOver"));
+    }
+
+    [Fact]
+    public void J13_PauseResumeRestartMenuAndPageButtons()
+    {
+        if (Game.Isolate(this))
+            return;
+        System.IO.StringWriter output = Game.Start();
+        Game.Race();
+        Game.Play("hold 1");
+        Input.touching = true;
+        Game.Play("click OnPauseButtonClicked");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal("play", Game.Find<SpriteRenderer>("PauseButton").sprite.name);
+        Assert.False(Game.Find<SpriteRenderer>("FireParticle").enabled);
+        string distance = Game.Find<tk2dTextMesh>("Distance").text, fuel = Game.Find<tk2dTextMesh>("Fuel").text;
+        float track = GameManager.Instance.AllocatedTrackList[0].transform.position.y;
+        Game.Play("wait 6");
+        Assert.Equal(distance, Game.Find<tk2dTextMesh>("Distance").text);
+        Assert.Equal(fuel, Game.Find<tk2dTextMesh>("Fuel").text);
+        Assert.Equal(track, GameManager.Instance.AllocatedTrackList[0].transform.position.y);
+        Game.Play("click OnPauseButtonClicked");
+        Input.touching = false;
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("pause", Game.Find<SpriteRenderer>("PauseButton").sprite.name);
+        Assert.True(Game.Find<SpriteRenderer>("FireParticle").enabled);
+
+        Game.Play("click OnMoreGamesClicked", "click OnReviewClicked", "click SendMail");
+        Assert.Contains("url https://play.google.com/store/apps/developer?id=Example+Studio", output.ToString());
+        Assert.Contains("url https://play.google.com/store/apps/details?id=com.example.app", output.ToString());
+        Assert.Contains("url mailto:support@studio.example?subject=Email&body=from Unity", output.ToString());
+        GameManager race = GameManager.Instance;
+        Game.Play("click OnPauseButtonClicked", "click OnRestartButtonClicked");
+        Assert.Equal("GamePlay", Application.loadedLevelName);
+        Assert.NotSame(race, GameManager.Instance);
+        Assert.Equal(1, Time.timeScale);
+        Game.Play("click OnMenuButtonClicked");
+        Assert.Equal("MenuScene", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void J14_RecordingStartsPausesResumesStopsAtGameOverAndReplays()
+    {
+        if (Game.Isolate(this))
+            return;
+        System.IO.StringWriter output = Game.Start();
+        Game.Race();
+        SpriteRenderer record = Game.Find<SpriteRenderer>("RecordButton");
+        Assert.Equal("record", record.sprite.name);
+        Assert.Null(GameObject.Find("ReplayButton"));
+        foreach (string sprite in new[] { "recording", "record_paused", "recording", "record_paused" })
+        {
+            Game.Play("click OnRecordClicked");
+            Assert.Equal(sprite, record.sprite.name);
+        }
+        Assert.Contains("everyplay StartRecording\neveryplay PauseRecording\neveryplay ResumeRecording\neveryplay PauseRecording\n", output.ToString());
+        GameOverOnce();
+        Assert.Contains("everyplay StopRecording", output.ToString());
+        Assert.NotNull(GameObject.Find("ReplayButton"));
+        Game.Play("click OnPlayClicked");
+        Assert.Contains("everyplay PlayLastRecording\n", output.ToString());
+    }
+
+    [Fact]
+    public void FuelCarsComeOnceForEachThresholdPassedUntilFuelRisesAboveItAgain()
+    {
+        if (Game.Isolate(this))
+            return;
+        Game.Start();
+        Game.Race();
+        LetTrafficThrough();
+        Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("PlayerCar"), LayerMask.NameToLayer("Default"));
+        Game.Play("hold 2");
+        int FuelCarsIn(float fuel, float seconds)
+        {
+            int appeared = 0;
+            for (int frame = 0; frame < seconds * 50; frame++)
+            {
+                GameManager.Instance.Fuel = fuel;
+                int before = GameObject.FindGameObjectsWithTag("FuelCar").Length;
+                Engine.Frame();
+                appeared += System.Math.Max(0, GameObject.FindGameObjectsWithTag("FuelCar").Length - before);
+            }
+            return appeared;
+        }
+        Assert.Equal(1, FuelCarsIn(340, 10));
+        Assert.Equal(0, FuelCarsIn(345, 5));
+        Assert.Equal(0, FuelCarsIn(360, 4));
+        Assert.Equal(1, FuelCarsIn(340, 4));
+        Assert.Equal(5, FuelCarsIn(20, 20));
     }
 }
