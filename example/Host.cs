@@ -18,6 +18,15 @@ public static class Host
         Engine.Levels["GamePlay"] = Scenes.GamePlay;
         Application.LoadLevel("MenuScene");
         Engine.Frame();
+        ShowLevelChange();
+    }
+
+    static string shownLevel;
+
+    static void ShowLevelChange()
+    {
+        if (Application.loadedLevelName != shownLevel)
+            Console.WriteLine("level " + (shownLevel = Application.loadedLevelName));
     }
 
     public static void Run(string command)
@@ -62,6 +71,7 @@ public static class Host
                 Console.WriteLine("unknown command " + words[0]);
                 break;
         }
+        ShowLevelChange();
     }
 
     static void Wait(string seconds)

@@ -393,7 +393,8 @@ public class RaceTests
             Game.Play("click OnRecordClicked");
             Assert.Equal(sprite, record.sprite.name);
         }
-        Assert.Contains("everyplay StartRecording\neveryplay PauseRecording\neveryplay ResumeRecording\neveryplay PauseRecording\n", output.ToString());
+        Assert.Equal(new[] { "StartRecording", "PauseRecording", "ResumeRecording", "PauseRecording" },
+            output.ToString().Split('\n').Where(line => line.StartsWith("everyplay ")).Select(line => line.Substring(10)));
         GameOverOnce();
         Assert.Contains("everyplay StopRecording", output.ToString());
         Assert.NotNull(GameObject.Find("ReplayButton"));
