@@ -80,9 +80,11 @@ public static class Host
             Engine.Frame();
     }
 
-    // A touch for one frame on the screen point of the named object, then its release.
+    // A touch for one frame on the screen point of the named object, then its release. A frame
+    // runs first, so that a scene just loaded has started and sized its camera.
     static void Tap(string name)
     {
+        Engine.Frame();
         GameObject target = GameObject.Find(name);
         if (target == null)
         {

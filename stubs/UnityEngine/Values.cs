@@ -100,12 +100,10 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random generator = new System.Random();
-        static int lastSeed;
 
         public static int seed
         {
-            get => lastSeed;
-            set { lastSeed = value; generator = new System.Random(value); }
+            set => generator = new System.Random(value);
         }
 
         // The int form excludes max; the float form may return max.
