@@ -38,11 +38,13 @@ public class RaceTests
         Assert.Equal(1, ObjectPoolExtensions.Count(prefab));
     }
 
-    // Placed after the spawn, so that the car's own on-road check does not move it.
+    // Spawned up the road, clear of the player, then placed, so that the car's own check of its
+    // place neither moves nor removes it.
     static Transform Spawn(Transform prefab, Vector3 offset)
     {
-        Transform car = GamePoolManager.Instance.CarPool.Spawn(prefab, Vector3.zero, Quaternion.identity);
-        car.position = GameObject.Find("PlayerCar").transform.position + offset;
+        Vector3 place = GameObject.Find("PlayerCar").transform.position + offset;
+        Transform car = GamePoolManager.Instance.CarPool.Spawn(prefab, place + new Vector3(0, 10, 0), Quaternion.identity);
+        car.position = place;
         return car;
     }
 
@@ -73,17 +75,28 @@ public class RaceTests
     }
 
     [Fact]
-    public void J8_PassingAWhiteCarScoresFiftyOnce()
+    public void J8_PassingAWhiteRedOrBlueCarScoresFiftyHundredOrHundredFiftyOnce()
     {
         if (Game.Isolate(this))
             return;
-        Game.Start();
+        System.IO.StringWriter output = Game.Start();
         Game.Race();
+        LetTrafficThrough();
         Game.Play("hold 2");
-        SpawnWhiteCar(new Vector3(-1, 0.5f, 0));
+        CarGeneratorPool generator = Game.Find<CarGeneratorPool>("CarGeneratorPool");
+        output.GetStringBuilder().Clear();
+        Spawn(generator.whiteCar, new Vector3(-0.5f, 0.5f, 0));
         Game.Play("wait 2");
         Assert.Equal(50, GameManager.Instance.Score);
         Assert.Equal("50", Game.Find<tk2dTextMesh>("FlyingScore").text);
+        Assert.Contains("sound NearMiss", output.ToString());
+        Spawn(generator.redCar, new Vector3(-1.5f, 0.5f, 0));
+        Game.Play("wait 2");
+        Assert.Equal(150, GameManager.Instance.Score);
+        Spawn(generator.skyBlueCar, new Vector3(-1.5f, 0.5f, 0));
+        Game.Play("wait 2");
+        Assert.Equal(300, GameManager.Instance.Score);
+        Assert.Equal(new[] { "50", "100", "150" }, Engine.Live<tk2dTextMesh>().Where(text => text.name == "FlyingScore").Select(text => text.text));
     }
 
     [Fact]
