@@ -19,6 +19,11 @@ public class RaceTests
         Assert.Equal(0.5, first.transform.localScale.x, 3);
         Assert.Equal(-3, GameObject.Find("PlayerCar").transform.position.y, 3);
         Assert.Equal("500", Game.Find<tk2dTextMesh>("Fuel").text);
+        Track prefab = Game.Find<GameSceneTrackCollection>("GameSceneTrackCollection").beachTracks_600_1024
+            .Single(t => t.name == first.name).GetComponent<Track>();
+        first.GetComponent<Track>().Recycle();
+        Assert.Equal(1, ObjectPoolExtensions.Count(prefab));
+        Assert.Same(first, prefab.Spawn(first.transform.position).gameObject);
 
         tk2dClippedSprite instruction = Game.Find<tk2dClippedSprite>("Instruction");
         int reveals = 0;
@@ -31,11 +36,6 @@ public class RaceTests
         }
         Assert.Equal(2, reveals);
         Assert.Equal(0, instruction.ClipRect.width);
-
-        Track prefab = GameObject.Find("GameSceneTrackCollection").GetComponent<GameSceneTrackCollection>().beachTracks_600_1024
-            .Single(t => t.name == first.name).GetComponent<Track>();
-        first.GetComponent<Track>().Recycle();
-        Assert.Equal(1, ObjectPoolExtensions.Count(prefab));
     }
 
     // Spawned up the road, clear of the player, then placed, so that the car's own check of its
