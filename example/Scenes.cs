@@ -5,7 +5,16 @@ using UnityEngine;
 
 public static class Scenes
 {
-    static readonly string[] ScreenSets = { "640_960", "600_1024", "1080_1920", "768_1024", "1536_2048", "500_960" };
+    // Each screen set's track art is drawn at the width and length that the game's scale rules
+    // (TrackTransformation, AdjustCameraProjection) bring to TrackLength on its screens under the
+    // native 768x1024: half size where the scale counts double, longer on the iPad ratio, where
+    // TrackLength is 61.44 at size 9.6, and longer still at 1536 wide, where only half the size
+    // above 9.6 counts.
+    static readonly (string name, float width, float length)[] ScreenSets =
+    {
+        ("640_960", 0.5f, 0.5f), ("600_1024", 0.5f, 0.5f), ("1080_1920", 0.5f, 0.5f),
+        ("768_1024", 1, 1.0667f), ("1536_2048", 1, 1.1011f), ("500_960", 0.5f, 0.5f)
+    };
 
     static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0)
     {
@@ -39,7 +48,7 @@ public static class Scenes
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0, 0, -10);
         camera.AddComponent<Camera>();
-        camera.AddComponent<tk2dCamera>().NativeResolution = new Vector2(640, 960);
+        camera.AddComponent<tk2dCamera>().NativeResolution = new Vector2(768, 1024);
         camera.AddComponent<AdjustCameraProjection>();
     }
 
@@ -145,8 +154,8 @@ public static class Scenes
 
         GameSceneTrackCollection tracks = Add<GameSceneTrackCollection>("GameSceneTrackCollection");
         foreach (string theme in new[] { "jungle", "countrySide", "beach", "snow" })
-            foreach (string set in ScreenSets)
-                typeof(GameSceneTrackCollection).GetField(theme + "Tracks_" + set).SetValue(tracks, TrackSet(theme + "_" + set));
+            foreach (var set in ScreenSets)
+                typeof(GameSceneTrackCollection).GetField(theme + "Tracks_" + set.name).SetValue(tracks, TrackSet(theme + "_" + set.name, set.width, set.length));
         tracks.iPadTracks = TrackSet("iPad");
         manager.trackCollection = tracks;
 
@@ -242,14 +251,16 @@ public static class Scenes
         return Engine.MakePrefab(power);
     }
 
-    static GameObject[] TrackSet(string set) => Enumerable.Range(0, 3).Select(i => Track(set + "_" + i)).ToArray();
+    static GameObject[] TrackSet(string set, float width = 1, float length = 1) => Enumerable.Range(0, 3).Select(i => Track(set + "_" + i, width, length)).ToArray();
 
     // Three screens long (57.6) from 9.6 below its root, the road 7 wide between boundaries wide
     // enough that a car steering at full tilt does not cross them in one step. The CheckPoint is
     // passed before the top edge comes into view, and the next track is laid TrackLength above.
-    static GameObject Track(string name)
+    // A set's art scales it by width across and length along the road.
+    static GameObject Track(string name, float width, float length)
     {
         GameObject track = Picture(name, "track_" + name).gameObject;
+        track.transform.localScale = new Vector3(width, length, 1);
         track.tag = "Track";
         track.AddComponent<Track>();
         track.AddComponent<MoveTrack>();

@@ -14,9 +14,16 @@ public static class Game
     {
         if (AssemblyLoadContext.GetLoadContext(typeof(Game).Assembly) != AssemblyLoadContext.Default)
             return false;
-        Type type = new FreshLoad().LoadFromAssemblyPath(test.GetType().Assembly.Location).GetType(test.GetType().FullName);
-        type.GetMethod(method).Invoke(Activator.CreateInstance(type), BindingFlags.DoNotWrapExceptions, null, null, null);
+        RunFresh(test, method);
         return true;
+    }
+
+    // Runs the test's method with these arguments in a fresh load.
+    public static void RunFresh(object test, string method, params object[] arguments)
+    {
+        Type type = new FreshLoad().LoadFromAssemblyPath(test.GetType().Assembly.Location).GetType(test.GetType().FullName);
+        type.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(Activator.CreateInstance(type), BindingFlags.DoNotWrapExceptions, null, arguments, null);
     }
 
     class FreshLoad : AssemblyLoadContext

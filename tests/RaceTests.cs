@@ -443,4 +443,51 @@ public class RaceTests
         Assert.Equal(1, FuelCarsIn(340, 4));
         Assert.Equal(5, FuelCarsIn(20, 20));
     }
+
+    [Fact]
+    public void TracksMeetAndHoldTheRaceOnEveryScreenWithATrackSet()
+    {
+        foreach ((int width, int height) in new[] { (640, 960), (600, 1024), (960, 1440), (1080, 1920), (768, 1024), (1536, 2048), (500, 960) })
+            Game.RunFresh(this, nameof(RaceAtFullTiltLeftAndRight), width, height);
+    }
+
+    // A minute at full tilt, left and right in turn: each track is laid its own length above the
+    // last, the car stays on the road but in the moments after a crash, and so does the traffic.
+    void RaceAtFullTiltLeftAndRight(int width, int height)
+    {
+        Game.Start(width, height);
+        Game.Race();
+        var tracks = GameManager.Instance.AllocatedTrackList;
+        Transform car = GameObject.Find("PlayerCar").transform;
+        GameObject last = tracks[0];
+        Input.touching = true;
+        for (int frame = 0; frame < 50 * 60; frame++)
+        {
+            Input.acceleration = new Vector3(frame / 100 % 2 == 0 ? 1 : -1, 0, 0);
+            GameManager.Instance.Life = 3; // crashes go on, and the race runs its minute
+            Engine.Frame();
+            string at = width + "x" + height + " frame " + frame;
+            if (last != tracks[tracks.Count - 1])
+            {
+                GameObject before = last;
+                last = tracks[tracks.Count - 1];
+                float apart = last.transform.position.y - before.transform.position.y;
+                Assert.True(System.Math.Abs(Road(before).height - apart) < 0.1f && System.Math.Abs(Road(last).height - apart) < 0.1f, at + " apart " + apart);
+            }
+            Rect road = Road(tracks[0]), ahead = Road(last);
+            Assert.True(GameManager.Instance.IsPlayerCarDead || car.position.x > road.x && car.position.x < road.x + road.width
+                && car.position.y > road.y && car.position.y < ahead.y + ahead.height, at + " car " + car.position);
+            foreach (OpponentCarHandler traffic in Engine.Live<OpponentCarHandler>())
+                Assert.True(traffic.transform.position.x > road.x && traffic.transform.position.x < road.x + road.width, at + " traffic " + traffic.transform.position);
+        }
+    }
+
+    // Between the inner edges of a track's boundaries, along their length.
+    static Rect Road(GameObject track)
+    {
+        Transform left = track.transform.FindChild("LeftBoundry"), right = track.transform.FindChild("RightBoundry");
+        BoxCollider2D side = left.GetComponent<BoxCollider2D>();
+        float halfWidth = side.size.x * left.lossyScale.x / 2, length = side.size.y * left.lossyScale.y;
+        return new Rect(left.position.x + halfWidth, left.position.y - length / 2, right.position.x - left.position.x - 2 * halfWidth, length);
+    }
 }

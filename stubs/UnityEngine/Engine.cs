@@ -43,7 +43,7 @@ namespace UnityEngine
             return root;
         }
 
-        // The active, enabled components of a type in the scene, in the order made.
+        // The active, enabled components of a type in the scene, in the order made or last activated.
         public static IEnumerable<T> Live<T>() where T : Component
         {
             foreach (GameObject g in scene.ToArray())
@@ -143,7 +143,13 @@ namespace UnityEngine
             if (g.prefab || loading)
                 return;
             if (value)
-                WakeAll(g.Tree());
+            {
+                // As in Unity, behaviours enabled again run after those that stayed enabled.
+                GameObject[] tree = g.Tree().ToArray();
+                scene.RemoveAll(o => tree.Contains(o));
+                scene.AddRange(tree);
+                WakeAll(tree);
+            }
             else
                 Disable(wasLive);
         }
