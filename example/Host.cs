@@ -1,5 +1,6 @@
-// The host's part of the engine: starts the game at MenuScene and turns the player's commands
-// into touches, tilt, keys, button presses and frames of game time, or prints what is on screen.
+// The host's part of the engine: starts the game at MenuScene on an Android phone and turns the
+// player's commands into touches, tilt, keys, button presses and frames of game time, or prints
+// what is on screen.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -12,6 +13,7 @@ public static class Host
     {
         Screen.width = width;
         Screen.height = height;
+        Application.platform = RuntimePlatform.Android;
         Engine.Layers.AddRange(new[] { "PlayerCar", "RedCar", "SkyBlueCar", "WhiteCar", "LeftBoundry", "RightBoundry" });
         Engine.Levels["MenuScene"] = Scenes.Menu;
         Engine.Levels["ThemeSelectionScene"] = Scenes.ThemeSelection;

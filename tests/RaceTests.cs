@@ -312,8 +312,8 @@ public class RaceTests
         Assert.Equal("0", Game.Find<tk2dTextMesh>("YourDistance").text);
         GameOverOnce();
         GameOverOnce();
-        Assert.DoesNotContain("heyzap video", output.ToString());
-        Assert.DoesNotContain("heyzap interstitial", output.ToString());
+        Assert.Equal(new[] { "heyzap video isAvailable default", "heyzap interstitial isAvailable default" },
+            output.ToString().Split('\n').Where(line => line.StartsWith("heyzap") && !line.StartsWith("heyzap start")));
 
         GameOverOnce();
         Assert.Null(GameObject.Find("GameOver"));

@@ -1,6 +1,6 @@
 // Stand-in for Unity's runtime services: Time, Screen, Input, PlayerPrefs, Application,
 // QualitySettings, Debug, LayerMask, WaitForSeconds, Coroutine and SerializeField. The host sets
-// the screen size and the player's input.
+// the screen size, the platform and the player's input.
 using System;
 using System.Collections.Generic;
 
@@ -67,7 +67,7 @@ namespace UnityEngine
         public static int targetFrameRate;
         public static string loadedLevelName { get; internal set; }
 
-        public static RuntimePlatform platform => OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer
+        public static RuntimePlatform platform = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer
             : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 
         // Loaded at the end of the frame.
