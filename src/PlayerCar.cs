@@ -161,6 +161,7 @@ public class PlayerCar : MonoBehaviour
 	IEnumerator stopInvisiblePower ()
 	{
 		yield return new WaitForSeconds (6f);
+		GameManager.Instance.IsInvisiblePower = false;
 		transform.FindChild ("Invisible").renderer.enabled = false;
 		foreach (Transform chield in transform.FindChild("Invisible")) {
 			chield.renderer.enabled=false;
@@ -188,6 +189,7 @@ public class PlayerCar : MonoBehaviour
 
 	void handleInvisiblePower ()
 	{
+		GameManager.Instance.IsInvisiblePower = true;
 		SoundManager.Instance.PlayInvisibleSound ();
 		transform.FindChild ("Invisible").renderer.enabled = true;
 		foreach (Transform chield in transform.FindChild("Invisible")) {

@@ -270,11 +270,18 @@ public class RaceTests
         Game.Play("wait 0.5");
         Assert.Contains("sound InvisiblePowerUp", output.ToString());
         Assert.True(Game.Find<SpriteRenderer>("Invisible").enabled);
+        output.GetStringBuilder().Clear();
+        int score = GameManager.Instance.Score;
         SpawnWhiteCar(new Vector3(0, 1.5f, 0));
         Game.Play("wait 1");
         Assert.False(GameManager.Instance.IsPlayerCarDead);
+        Assert.Equal(score + 50, GameManager.Instance.Score);
+        Assert.DoesNotMatch("sound (NearMiss|Overtake)", output.ToString());
         Game.Play("wait 5");
         Assert.False(Game.Find<SpriteRenderer>("Invisible").enabled);
+        SpawnWhiteCar(new Vector3(-0.5f, 0.5f, 0));
+        Game.Play("wait 1");
+        Assert.Contains("sound NearMiss", output.ToString());
         SpawnWhiteCar(new Vector3(0, 1.5f, 0));
         Game.Play("wait 1");
         Assert.True(GameManager.Instance.IsPlayerCarDead);
