@@ -29,6 +29,7 @@ public class Fuel : MonoBehaviour {
 			GameManager.Instance.IsPlayerCarDead=true;
 
 			gameOver.SetActive(true);
+			yield break;
 
 		}
 

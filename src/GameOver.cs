@@ -19,9 +19,14 @@ public class GameOver : MonoBehaviour {
     /// Static, so the count carries over restarts within one app run.
     /// </summary>
     private static int AdsCount = 0;
+    /// <summary>
+    /// Set while the review prompt hides this panel, so showing it again counts no new game over.
+    /// </summary>
+    private bool reviewShown;
 
     void Awake() { HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS); }
 	void OnEnable () {
+        if (reviewShown) { reviewShown = false; return; }
 // Stops a running recording and raises the flags that make GamescenButtonHandler show its replay
 // button on its next Update.
 if(Everyplay.IsRecording())
@@ -92,8 +97,8 @@ if(Everyplay.IsRecording())
             case 5: if (PlayerPrefs.GetInt("NeverAsk") != 1 && PlayerPrefs.GetInt("CarUnlocked") != 1)
                     {
                         StatsTexts.SetActive(false);
-                        // Hides this panel while the prompt shows. Enabling it again reruns
-                        // OnEnable, which saves the stats again and advances the counter.
+                        // Hides this panel while the prompt shows; the prompt's buttons show it again.
+                        reviewShown = true;
                         this.gameObject.SetActive(false);
                         ReviewPopUP.SetActive(true);
                     }

@@ -48,7 +48,7 @@ public class GameSceneTrackCollection : MonoBehaviour
     public GameObject[] snowTracks_500_960;
 
     /// <summary>
-    /// Read only by CreateTracksPool, which on an iPad pools these instead of a theme set.
+    /// Read only by CreateTracksPool, which on an iPad pools these as well as the theme set.
     /// </summary>
     public GameObject[] iPadTracks;
 
@@ -76,12 +76,13 @@ public class GameSceneTrackCollection : MonoBehaviour
 
 
     /// <summary>
-    /// Creates pools for only the one array matching theme and TrackIndex; the other arrays stay
-    /// unpooled. A theme outside 0 to 3 or an index outside 0 to 5 pools nothing.
+    /// Creates pools for only the one array matching theme and TrackIndex, and on an iPad for
+    /// iPadTracks; the other arrays stay unpooled. A theme outside 0 to 3 or an index outside 0 to
+    /// 5 pools no theme array.
     /// </summary>
     private void CreateTracksPool()
     {
-        // The iPad check takes precedence over both theme and TrackIndex.
+        // The iPad set is pooled besides the theme's, which AllocateTrack spawns from.
         if (Utility.IsIpad())
         {
             foreach (GameObject track in iPadTracks)
@@ -89,7 +90,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 0 && GameManager.Instance.TrackIndex==0)
+        if (selectedTrack == 0 && GameManager.Instance.TrackIndex==0)
         {
           
             // Within each theme, TrackIndex 0 to 5 selects the arrays in declaration order:

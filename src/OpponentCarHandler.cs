@@ -75,7 +75,7 @@ public class OpponentCarHandler : MonoBehaviour {
 			}
 			else
 			{
-				Destroy(gameObject);
+				GamePoolManager.Instance.CarPool.Despawn(transform);
 			}
 		}
 	}

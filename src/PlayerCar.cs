@@ -12,6 +12,8 @@ public class PlayerCar : MonoBehaviour
 	/// car back here after a crash.
 	/// </summary>
 	Vector3 startingPosition;
+	// Invisibility pickups whose 6 seconds still run; only the last to end turns it off.
+	int invisibleTimers;
 	public GameObject carAccident;
 
 	public GameController gameController;
@@ -76,7 +78,7 @@ public class PlayerCar : MonoBehaviour
 	{
 		//bottom boundary check
 		if (transform.position.y < startingPosition.y) {
-			Vector2 pos = transform.position;
+			Vector3 pos = transform.position;
 			pos.y = startingPosition.y;
 			transform.position = pos;
 		} 
@@ -125,7 +127,7 @@ public class PlayerCar : MonoBehaviour
 				destroyCar ();
 			}
 		} else if (other.transform.CompareTag ("FuelCar")) {
-			Destroy (other.gameObject);
+			GamePoolManager.Instance.CarPool.Despawn (other.transform);
 			SoundManager.Instance.PlayFuelCollectSound ();
 			tk2dTextMesh go = (tk2dTextMesh)Instantiate (flyingScore, other.transform.position, Quaternion.identity);
 			go.text = 1500.ToString ();
@@ -138,6 +140,7 @@ public class PlayerCar : MonoBehaviour
 			handleInvisiblePower();
 			
 			//stop invisible power after a few seconds
+			invisibleTimers++;
 			StartCoroutine (stopInvisiblePower ());
 		} else if (other.transform.CompareTag ("Shield")) {
 			Destroy (other.transform.gameObject);
@@ -161,6 +164,8 @@ public class PlayerCar : MonoBehaviour
 	IEnumerator stopInvisiblePower ()
 	{
 		yield return new WaitForSeconds (6f);
+		if (--invisibleTimers > 0)
+			yield break;
 		GameManager.Instance.IsInvisiblePower = false;
 		transform.FindChild ("Invisible").renderer.enabled = false;
 		foreach (Transform chield in transform.FindChild("Invisible")) {

@@ -7,7 +7,7 @@ public class TrackAllocation : MonoBehaviour
 		firstTime = true;
 	}
 	void Update(){
-
+		checkTrackBottomPosition();
 	}
 
 	/// <summary>

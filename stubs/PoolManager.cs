@@ -1,5 +1,6 @@
 // Stand-in for the pool manager (PoolManager, SpawnPool, PrefabPool): Spawn reuses a despawned
-// copy of the prefab or makes one, Despawn deactivates it; a copy destroyed meanwhile is skipped.
+// copy of the prefab or makes one, Despawn deactivates it, even as it wakes; a copy destroyed
+// meanwhile is skipped.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -40,6 +41,8 @@ public class SpawnPool
         {
             Transform copy = (Transform)Object.Instantiate(prefab, position, rotation);
             prefabOf[copy] = prefab;
+            if (!copy.gameObject.activeSelf)
+                waiting.Add(copy);
             return copy;
         }
         Transform reused = waiting[0];
@@ -49,9 +52,13 @@ public class SpawnPool
         return reused;
     }
 
+    // A copy already despawned is left; one despawned while Spawn makes it is kept by Spawn.
     public void Despawn(Transform instance)
     {
+        if (!instance.gameObject.activeSelf)
+            return;
         instance.gameObject.SetActive(false);
-        despawned[prefabOf[instance]].Add(instance);
+        if (prefabOf.TryGetValue(instance, out Transform prefab))
+            despawned[prefab].Add(instance);
     }
 }

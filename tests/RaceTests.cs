@@ -185,6 +185,12 @@ public class RaceTests
         float turned = blue.position.x;
         Game.Play("wait 0.4");
         Assert.True(blue.position.x < turned);
+
+        // A car that comes out of the pool on top of another goes back to it.
+        Transform below = Spawn(generator.redCar, new Vector3(0, 8, 0));
+        Transform white = GamePoolManager.Instance.CarPool.Spawn(generator.whiteCar, below.position + new Vector3(0, 1.3f, 0), Quaternion.identity);
+        Game.Play("wait 0.02");
+        Assert.True(white != null && !white.gameObject.activeSelf);
     }
 
     [Fact]
@@ -219,7 +225,7 @@ public class RaceTests
         int score = GameManager.Instance.Score;
         Game.Play("wait 0.5");
         Assert.Contains("sound FuelCollect", output.ToString());
-        Assert.True(fuelCar == null);
+        Assert.True(fuelCar != null && !fuelCar.gameObject.activeSelf);
         Assert.Contains(Engine.Live<tk2dTextMesh>(), text => text.name == "FlyingScore" && text.text == "1500");
         Assert.InRange(GameManager.Instance.Score - score, 1500, 1650);
         Assert.InRange(GameManager.Instance.Fuel, 340 - 19 + 30, 340 + 39);
@@ -227,10 +233,16 @@ public class RaceTests
         GameManager.Instance.Fuel = 20;
         Game.Find<GameController>("GameController").SetFuel(20);
         Assert.Contains("sound FuelWarning", output.ToString());
+        // Empty fuel is the fifth game over here, and the panel stays behind the review prompt.
+        for (int run = 1; run <= 4; run++)
+            GameOverOnce();
+        Game.Find<PlayerCar>("PlayerCar").GameOver.SetActive(false);
         Game.Play("wait 12");
         Assert.Equal("0", Game.Find<tk2dTextMesh>("Fuel").text);
         Assert.True(GameManager.Instance.IsPlayerCarDead);
-        Assert.NotNull(GameObject.Find("GameOver"));
+        Assert.NotNull(GameObject.Find("ReviewPopUP"));
+        Game.Play("wait 6");
+        Assert.Null(GameObject.Find("GameOver"));
     }
 
     [Fact]
@@ -347,8 +359,8 @@ public class RaceTests
         Assert.NotNull(GameObject.Find("ReviewPopUP"));
         Game.Play("click OnNotNowClicked");
         Assert.Equal(0, PlayerPrefs.GetInt("NeverAsk"));
-        GameOverOnce();
-        GameOverOnce();
+        for (int run = 6; run <= 8; run++)
+            GameOverOnce();
         for (int run = 1; run <= 5; run++)
             GameOverOnce();
         Assert.NotNull(GameObject.Find("ReviewPopUP"));
@@ -459,14 +471,15 @@ public class RaceTests
     }
 
     // A minute at full tilt, left and right in turn: each track is laid its own length above the
-    // last, the car stays on the road but in the moments after a crash, and so does the traffic.
+    // last and goes back to its pool when dropped, the car stays on the road but in the moments
+    // after a crash, and so does the traffic.
     void RaceAtFullTiltLeftAndRight(int width, int height)
     {
         Game.Start(width, height);
         Game.Race();
         var tracks = GameManager.Instance.AllocatedTrackList;
         Transform car = GameObject.Find("PlayerCar").transform;
-        GameObject last = tracks[0];
+        GameObject last = tracks[0], dropped = tracks[0];
         Input.touching = true;
         for (int frame = 0; frame < 50 * 60; frame++)
         {
@@ -480,6 +493,11 @@ public class RaceTests
                 last = tracks[tracks.Count - 1];
                 float apart = last.transform.position.y - before.transform.position.y;
                 Assert.True(System.Math.Abs(Road(before).height - apart) < 0.1f && System.Math.Abs(Road(last).height - apart) < 0.1f, at + " apart " + apart);
+            }
+            if (dropped != tracks[0])
+            {
+                Assert.True(dropped != null, at + " a dropped track was destroyed, not pooled");
+                dropped = tracks[0];
             }
             Rect road = Road(tracks[0]), ahead = Road(last);
             Assert.True(GameManager.Instance.IsPlayerCarDead || car.position.x > road.x && car.position.x < road.x + road.width
