@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J3_MenuButtonsOpenPagesTheThemesTheLeaderboardAndTheReplay()
+    public void MenuButtonsOpenPagesTheThemesTheLeaderboardAndTheReplay()
     {
         if (Game.Isolate(this))
             return;
@@ -33,7 +33,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_MenuComesUpFittedToTheScreenWithRoadAnimationsAndMusic()
+    public void MenuComesUpFittedToTheScreenWithRoadAnimationsAndMusic()
     {
         if (Game.Isolate(this))
             return;
@@ -64,7 +64,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_SoundButtonFlipsThePrefTheSpriteAndTheMusic()
+    public void SoundButtonFlipsThePrefTheSpriteAndTheMusic()
     {
         if (Game.Isolate(this))
             return;
@@ -88,7 +88,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_ThemeButtonsSaveAndHighlightTheThemeGoRacesOnItBackReturns()
+    public void ThemeButtonsSaveAndHighlightTheThemeGoRacesOnItBackReturns()
     {
         if (Game.Isolate(this))
             return;

@@ -5,7 +5,7 @@ using Xunit;
 public class RaceTests
 {
     [Fact]
-    public void J5_RaceStartsOnTheSavedThemeAndScreenSet()
+    public void RaceStartsOnTheSavedThemeAndScreenSet()
     {
         if (Game.Isolate(this))
             return;
@@ -51,7 +51,7 @@ public class RaceTests
     static Transform SpawnWhiteCar(Vector3 offset) => Spawn(Game.Find<CarGeneratorPool>("CarGeneratorPool").whiteCar, offset);
 
     [Fact]
-    public void J6_DrivingSpeedsUpCountsDistanceSteersAndLaysTracks()
+    public void DrivingSpeedsUpCountsDistanceSteersAndLaysTracks()
     {
         if (Game.Isolate(this))
             return;
@@ -75,7 +75,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J8_PassingAWhiteRedOrBlueCarScoresFiftyHundredOrHundredFiftyOnce()
+    public void PassingAWhiteRedOrBlueCarScoresFiftyHundredOrHundredFiftyOnce()
     {
         if (Game.Isolate(this))
             return;
@@ -100,7 +100,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J11_HittingACarTakesALifeAndRespawnsTheCar()
+    public void HittingACarTakesALifeAndRespawnsTheCar()
     {
         if (Game.Isolate(this))
             return;
@@ -120,7 +120,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J15_GameSoundsPlayAtTheirMomentsOnlyWithSoundOn()
+    public void GameSoundsPlayAtTheirMomentsOnlyWithSoundOn()
     {
         if (Game.Isolate(this))
             return;
@@ -155,7 +155,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J7_TrafficSpawnsWhiteFirstSitsOnTheRoadMovesAndLeaves()
+    public void TrafficSpawnsWhiteFirstSitsOnTheRoadMovesAndLeaves()
     {
         if (Game.Isolate(this))
             return;
@@ -194,7 +194,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J9_FuelDropsWarnsIsRefilledByFuelCarsAndEndsTheGameWhenEmpty()
+    public void FuelDropsWarnsIsRefilledByFuelCarsAndEndsTheGameWhenEmpty()
     {
         if (Game.Isolate(this))
             return;
@@ -246,7 +246,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J10_PowerUpsAppearOnTheRoadTheShieldTakesOneHitInvisibilityLetsCarsThrough()
+    public void PowerUpsAppearOnTheRoadTheShieldTakesOneHitInvisibilityLetsCarsThrough()
     {
         if (Game.Isolate(this))
             return;
@@ -307,7 +307,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J12_GameOverSavesAndShowsBestsReportsAndPromptsReviewOnTheFifth()
+    public void GameOverSavesAndShowsBestsReportsAndPromptsReviewOnTheFifth()
     {
         if (Game.Isolate(this))
             return;
@@ -373,7 +373,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J13_PauseResumeRestartMenuAndPageButtons()
+    public void PauseResumeRestartMenuAndPageButtons()
     {
         if (Game.Isolate(this))
             return;
@@ -411,7 +411,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J14_RecordingStartsPausesResumesStopsAtGameOverAndReplays()
+    public void RecordingStartsPausesResumesStopsAtGameOverAndReplays()
     {
         if (Game.Isolate(this))
             return;
