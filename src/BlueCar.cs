@@ -112,11 +112,11 @@ public class BlueCar : MonoBehaviour {
 				float d=Vector3.Distance(leftHit.transform.position,transform.position);
 				d=Utility.GetPosition(d);
 
-				float i=0.75f;
-				i=Utility.GetPosition(i);
+				float nearMissDistance=0.75f;
+				nearMissDistance=Utility.GetPosition(nearMissDistance);
 
 				// A pass closer than the scaled 0.75 counts as a near miss.
-				if(d<i)
+				if(d<nearMissDistance)
 				{
 					//Play JUST SAVED SOUND
 					SoundManager.Instance.PlayJustSavedSound();
@@ -140,10 +140,10 @@ public class BlueCar : MonoBehaviour {
 				float d=Vector3.Distance(rightHit.transform.position,transform.position);
 				d=Utility.GetPosition(d);
 
-				float i=0.75f;
-				i=Utility.GetPosition(i);
+				float nearMissDistance=0.75f;
+				nearMissDistance=Utility.GetPosition(nearMissDistance);
 				
-				if(d<i)
+				if(d<nearMissDistance)
 				{
 					//Play JUST SAVED SOUND
 					SoundManager.Instance.PlayJustSavedSound();

@@ -79,9 +79,9 @@ if(Everyplay.IsRecording())
     /// Android only and only when one is available. At 5 the review prompt may show, and 8 resets
     /// the counter whatever the platform.
     /// </summary>
-    void ShowAds(int GOcount)
+    void ShowAds(int gameOverCount)
     { 
-        switch (GOcount)
+        switch (gameOverCount)
         {
             case 2: if (Application.platform == RuntimePlatform.Android)
                     if (HZVideoAd.isAvailable("default"))

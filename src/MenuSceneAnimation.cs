@@ -55,8 +55,8 @@ public class MenuSceneAnimation : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		// Built from targetPos, not the live position, so the button always returns to its
 		// starting spot.
-		Vector3 targetUpPos = new Vector3(targetPos.x,targetPos.y-0.2f,targetPos.z);
-		iTween.MoveTo(playButton,targetUpPos,1);
+		Vector3 targetDownPos = new Vector3(targetPos.x,targetPos.y-0.2f,targetPos.z);
+		iTween.MoveTo(playButton,targetDownPos,1);
 		StartCoroutine(playButtonAnimation());
 	}
 

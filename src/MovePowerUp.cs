@@ -30,13 +30,13 @@ public class MovePowerUp : MonoBehaviour
     void checkPosition()
     {
         // Masks out this object's own layer so the rays skip it.
-        int     boundriesLayer = ~(1 << LayerMask.NameToLayer(LayerMask.LayerToName(gameObject.layer)));
-        RaycastHit2D hit   = Physics2D.Raycast(transform.position, Vector3.right, 10.0f, boundriesLayer);
-        RaycastHit2D hit1  = Physics2D.Raycast(transform.position, Vector3.left, 10.0f, boundriesLayer);
+        int     layerMask = ~(1 << LayerMask.NameToLayer(LayerMask.LayerToName(gameObject.layer)));
+        RaycastHit2D rightHit = Physics2D.Raycast(transform.position, Vector3.right, 10.0f, layerMask);
+        RaycastHit2D leftHit  = Physics2D.Raycast(transform.position, Vector3.left, 10.0f, layerMask);
 
         // Both boundaries within 10 units means it sits on the road. Otherwise it is moved to a
         // random x between -1.2 and 1.2.
-        if (hit && hit1 && hit.transform.name == "RightBoundry"  && hit1.transform.name == "LeftBoundry")
+        if (rightHit && leftHit && rightHit.transform.name == "RightBoundry"  && leftHit.transform.name == "LeftBoundry")
         {
             checkOverLap();
         }
@@ -52,9 +52,9 @@ public class MovePowerUp : MonoBehaviour
     
     void checkOverLap()
     {
-        int         boundriesLayer = ~(1 << LayerMask.NameToLayer(LayerMask.LayerToName(gameObject.layer)));
+        int         layerMask = ~(1 << LayerMask.NameToLayer(LayerMask.LayerToName(gameObject.layer)));
         // A boundary within 0.5 units pushes it 2 units inward; any other collider removes it.
-        Collider2D[] hitColliders   = Physics2D.OverlapCircleAll(transform.position, 0.5f, boundriesLayer);
+        Collider2D[] hitColliders   = Physics2D.OverlapCircleAll(transform.position, 0.5f, layerMask);
         
         
         foreach (Collider2D c in hitColliders)

@@ -35,9 +35,9 @@ public class OpponentCarHandler : MonoBehaviour {
 	private void checkCarPosition()
 	{
 		// Every layer except this car's own.
-		int carNetworkTarget = ~(1 << LayerMask.NameToLayer(LayerMask.LayerToName(gameObject.layer)));
-		RaycastHit2D right_ray_check = Physics2D.Raycast(transform.position,Vector3.right,10.0f,carNetworkTarget);
-		RaycastHit2D left_ray_check = Physics2D.Raycast(transform.position,Vector3.left,10.0f,carNetworkTarget);
+		int layerMask = ~(1 << LayerMask.NameToLayer(LayerMask.LayerToName(gameObject.layer)));
+		RaycastHit2D right_ray_check = Physics2D.Raycast(transform.position,Vector3.right,10.0f,layerMask);
+		RaycastHit2D left_ray_check = Physics2D.Raycast(transform.position,Vector3.left,10.0f,layerMask);
 		// Hitting both named boundaries within 10 units means the car is on the road; otherwise it
 		// is recentred to x within ±1.2.
 		if(right_ray_check && left_ray_check && right_ray_check.transform.name == "RightBoundry" && left_ray_check.transform.name == "LeftBoundry")
@@ -57,8 +57,8 @@ public class OpponentCarHandler : MonoBehaviour {
 
 	private void checkForOverlap()
 	{
-		int carNetworkTarget = ~(1 << LayerMask.NameToLayer(LayerMask.LayerToName(gameObject.layer)));
-		Collider2D[] colls = Physics2D.OverlapCircleAll(transform.position,0.5f,carNetworkTarget);
+		int layerMask = ~(1 << LayerMask.NameToLayer(LayerMask.LayerToName(gameObject.layer)));
+		Collider2D[] colls = Physics2D.OverlapCircleAll(transform.position,0.5f,layerMask);
 		foreach(Collider2D coll in colls)
 		{
 			if(coll.transform.name == "LeftBoundry")

@@ -129,8 +129,8 @@ public class PlayerCar : MonoBehaviour
 		} else if (other.transform.CompareTag ("FuelCar")) {
 			GamePoolManager.Instance.CarPool.Despawn (other.transform);
 			SoundManager.Instance.PlayFuelCollectSound ();
-			tk2dTextMesh go = (tk2dTextMesh)Instantiate (flyingScore, other.transform.position, Quaternion.identity);
-			go.text = 1500.ToString ();
+			tk2dTextMesh flyingScoreClone = (tk2dTextMesh)Instantiate (flyingScore, other.transform.position, Quaternion.identity);
+			flyingScoreClone.text = 1500.ToString ();
 			int randomVal = UnityEngine.Random.Range (30,40);
 			GameManager.Instance.Fuel += randomVal;
 			gameController.SetScore (1500);
