@@ -48,7 +48,7 @@ public class AdjustCameraProjection : MonoBehaviour
 		//sprites are in pixel per unit, defined in tk2dsprite import setting
 		//for converting pixelperunit into unitperunit multiply it to 0.01f
 		//because sprite is in pixel per unit 1.0f=100 pixels
-		float cameraSize = GameManager.Instance.TargetHeight * 1.0f / 2 * PIXEL_TO_UNIT_RATIO;
+		float cameraSize = GameManager.Instance.TargetHeight / 2 * PIXEL_TO_UNIT_RATIO;
 		//set camera orthographic size
 		GameManager.Instance.CameraOrthographicSize = cameraSize;
 		tk2dCAM.CameraSettings.orthographicSize = cameraSize;
@@ -62,7 +62,7 @@ public class AdjustCameraProjection : MonoBehaviour
 		//sprites are in pixel per unit, defined in tk2dsprite import setting
 		//for converting pixelperunit into unitperunit multiply it to 0.01f
 		//because sprite is in pixel per unit 1.0f=100 pixels
-		float cameraSize = GameManager.Instance.TargetHeight * 1.0f / 2 * PIXEL_TO_UNIT_RATIO;
+		float cameraSize = GameManager.Instance.TargetHeight / 2 * PIXEL_TO_UNIT_RATIO;
 		//set camera orthographic size
 		GameManager.Instance.CameraOrthographicSize = cameraSize;
 		camera.orthographicSize = cameraSize;

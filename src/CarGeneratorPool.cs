@@ -103,7 +103,7 @@ public class CarGeneratorPool : MonoBehaviour {
 			Transform car=null;
 			
 			//To figure out where to spawn
-			Vector3 carSpawnPoint=new Vector3((float)Random.Range(-6,6),(float)Random.Range(-6,6),0.0f);
+			Vector3 carSpawnPoint=new Vector3(Random.Range(-6,6),Random.Range(-6,6),0.0f);
 			
 			// Integer Random.Range excludes 6, so x is -6 to 5 and y ends up 13.2 to 24.2.
 			carSpawnPoint.y+=19.2f;//Should change with screen resolution
@@ -142,7 +142,7 @@ public class CarGeneratorPool : MonoBehaviour {
 
 	void generateFuel()
 	{
-		Vector3 fuelSpawnPoint=new Vector3((float)Random.Range(-6,6),(float)Random.Range(-6,6),0.0f);
+		Vector3 fuelSpawnPoint=new Vector3(Random.Range(-6,6),Random.Range(-6,6),0.0f);
 		
 		fuelSpawnPoint.y+=19.2f;
 

@@ -53,7 +53,7 @@ if(Everyplay.IsRecording())
             PlayerPrefs.SetInt("HighScore", GameManager.Instance.Score);
         }
         PlayerPrefs.Save();
-        highScore.text = PlayerPrefs.GetInt("HighScore").ToString(); ;
+        highScore.text = PlayerPrefs.GetInt("HighScore").ToString();
         yourScore.text = GameManager.Instance.Score.ToString();
         highDistance.text = PlayerPrefs.GetInt("HighDistance").ToString();
         yourDistance.text = GameManager.Instance.Distance.ToString(); AdsCount++;

@@ -417,8 +417,7 @@ public class GameSceneTrackCollection : MonoBehaviour
     private void GenerateTrack(GameObject trackObject)
     {
         Transform parent = trackObject.transform.parent;
-        GameObject trackGameObject = parent.gameObject;
-        Vector3 spawnPosition = trackGameObject.transform.position;
+        Vector3 spawnPosition = parent.position;
         spawnPosition.y += GameManager.Instance.TrackLength;
         AllocateTrack(spawnPosition);
     }

@@ -21,7 +21,7 @@ public class MenuSceneTrackAllocation : MonoBehaviour {
 		{
 			firstTime = false;
 			GameObject currentTrack = GameObject.Find("MenuSceneTrackCollection").GetComponent<MenuSceneTrackCollection>().tracks[TrackId.instance.trackId];
-			Instantiate(currentTrack,transform.FindChild("EndPoint").transform.position,Quaternion.identity);
+			Instantiate(currentTrack,transform.FindChild("EndPoint").position,Quaternion.identity);
 		}
 
 		float despawnPosition = -57.6f;

@@ -256,8 +256,7 @@ public class PlayerCar : MonoBehaviour
 		
 		//renderer off
 		transform.renderer.enabled = false;
-		Vector3 playerPosition = transform.position;
-		GameObject carAccidentClone = (GameObject)Instantiate (carAccident, playerPosition, Quaternion.identity);
+		GameObject carAccidentClone = (GameObject)Instantiate (carAccident, transform.position, Quaternion.identity);
 		//colliders off
 		transform.GetComponent<CircleCollider2D> ().enabled = false;
 		transform.GetComponent<BoxCollider2D> ().enabled = false;

@@ -29,7 +29,7 @@ public class PowerUpGenerator : MonoBehaviour {
 				pos.y+=16*1.2f;
 				// Integer Random.Range excludes the max, so only powers[0] or powers[1] spawns.
 				int randomPower = Random.Range(0,2);
-				GameObject powerClone = (GameObject)Instantiate(powers[randomPower], pos, Quaternion.identity);
+				Instantiate(powers[randomPower], pos, Quaternion.identity);
 			}
 		}
 		else

@@ -112,7 +112,7 @@ public class TrackAllocation : MonoBehaviour
 		// with both values passed through Utility.GetPosition.
 		GameObject clone = (GameObject)Instantiate(trackPrefab,Vector3.zero,Quaternion.identity);
 		// Requires a child named EndPoint on this piece.
-		Vector3 position = transform.FindChild("EndPoint").transform.position;
+		Vector3 position = transform.FindChild("EndPoint").position;
 		position = Utility.GetVectorPosition(position);
 		float yPosition = 9.400001f;
 		yPosition = Utility.GetPosition(yPosition);

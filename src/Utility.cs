@@ -7,7 +7,7 @@ public class Utility : MonoBehaviour {
 	{
 		// Height/width rounded to two decimals through a string, e.g. 2048/1536 = 1.333 becomes
 		// 1.33.
-		float resolution = (float)Screen.height / (float)Screen.width;
+		float resolution = (float)Screen.height / Screen.width;
 		resolution = float.Parse(resolution.ToString("#.##"));
 		if(resolution == 1.33f)
 		{

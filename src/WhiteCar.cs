@@ -73,7 +73,7 @@ public class WhiteCar : MonoBehaviour
 		// Waits 0.3 s, then skips the 50 points if the player car has died in the meantime.
 		yield return new WaitForSeconds(.3f);
 		if(!GameManager.Instance.IsPlayerCarDead){
-			tk2dTextMesh flyingScoreClone = (tk2dTextMesh)Instantiate(flyingScore,car.transform.position,Quaternion.identity);
+			tk2dTextMesh flyingScoreClone = (tk2dTextMesh)Instantiate(flyingScore,car.position,Quaternion.identity);
 			gameController.GetComponent<GameController>().SetScore(50);
 			flyingScoreClone.text = 50.ToString();
 		}
