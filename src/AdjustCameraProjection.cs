@@ -75,11 +75,11 @@ public class AdjustCameraProjection : MonoBehaviour
 	{
 		if(Utility.IsIpad())
 		{
-			GameManager.Instance.TrackLength = GameManager.Instance.CameraOrthographicSize*61.44f/9.6f;
+			GameManager.Instance.TrackLength = GameManager.Instance.CameraOrthographicSize*Constants.IPAD_TRACK_LENGTH/Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		}
 		else
 		{
-			GameManager.Instance.TrackLength = GameManager.Instance.CameraOrthographicSize*57.6f/9.6f;	
+			GameManager.Instance.TrackLength = GameManager.Instance.CameraOrthographicSize*Constants.WINDOWS_TRACK_LENGTH/Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;	
 		}
  	}
 }

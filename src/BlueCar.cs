@@ -172,7 +172,7 @@ public class BlueCar : MonoBehaviour {
 		{
 			tk2dTextMesh flyingScoreClone=(tk2dTextMesh)Instantiate(flyingScore,car.position,Quaternion.identity);
 			flyingScoreClone.color=Color.cyan;
-			gameController.GetComponent<GameController>().SetScore(150);
+			gameController.GetComponent<GameController>().SetScore(Constants.BLUE_CAR_OVERTAKE_SCORE);
 			flyingScoreClone.text="150";
 		}
 

@@ -98,7 +98,7 @@ public class CarGeneratorPool : MonoBehaviour {
 	void generateCar()
 	{		
 		// No traffic spawns below speed 15.
-		if(GameManager.Instance.CarSpeed>=15)
+		if(GameManager.Instance.CarSpeed>=Constants.CAR_GENERATE_SPEED_LIMIT)
 		{
 			Transform car=null;
 			

@@ -15,7 +15,7 @@ public class DynamicObjectsTransformation : MonoBehaviour
 		float beforeScaleZ = localScale.z;
 		// 9.6 is the reference orthographic size: a size of 12 scales by 1.25. z is kept so the
 		// sorting depth does not change.
-		localScale *= GetCameraOrthographicSize () / 9.6f;
+		localScale *= GetCameraOrthographicSize () / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		localScale.z = beforeScaleZ;
 		
 		gameObject.transform.localScale = localScale;

@@ -11,7 +11,7 @@ public class Fuel : MonoBehaviour {
 	void OnEnable()
 	{
 		// Each enable starts a new run at 500 fuel and zero score.
-		GameManager.Instance.Fuel = 500;
+		GameManager.Instance.Fuel = Constants.INITIAL_FUEL;
 		gameController.SetFuel (GameManager.Instance.Fuel);
 
 		GameManager.Instance.Score = 0;

@@ -90,7 +90,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        if (selectedTrack == 0 && GameManager.Instance.TrackIndex==0)
+        if (selectedTrack == Constants.JUNGLE_THEME && GameManager.Instance.TrackIndex==0)
         {
           
             // Within each theme, TrackIndex 0 to 5 selects the arrays in declaration order:
@@ -100,7 +100,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 0 && GameManager.Instance.TrackIndex==1)
+        else if (selectedTrack == Constants.JUNGLE_THEME && GameManager.Instance.TrackIndex==1)
         {
         
             foreach (GameObject track in jungleTracks_600_1024)
@@ -108,7 +108,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 0 && GameManager.Instance.TrackIndex==2)
+        else if (selectedTrack == Constants.JUNGLE_THEME && GameManager.Instance.TrackIndex==2)
         {
            
             foreach (GameObject track in jungleTracks_1080_1920)
@@ -116,7 +116,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 0 && GameManager.Instance.TrackIndex==3)
+        else if (selectedTrack == Constants.JUNGLE_THEME && GameManager.Instance.TrackIndex==3)
         {
           
             foreach (GameObject track in jungleTracks_768_1024)
@@ -124,7 +124,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 0 && GameManager.Instance.TrackIndex == 4)
+        else if (selectedTrack == Constants.JUNGLE_THEME && GameManager.Instance.TrackIndex == 4)
         {
             
             foreach (GameObject track in jungleTracks_1536_2048)
@@ -132,7 +132,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 0 && GameManager.Instance.TrackIndex == 5)
+        else if (selectedTrack == Constants.JUNGLE_THEME && GameManager.Instance.TrackIndex == 5)
         {
                        
             foreach (GameObject track in jungleTracks_500_960)
@@ -140,7 +140,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 1 && GameManager.Instance.TrackIndex == 0)
+        else if (selectedTrack == Constants.COUNTRY_SIDE_THEME && GameManager.Instance.TrackIndex == 0)
         {
            
             foreach (GameObject track in countrySideTracks_640_960)
@@ -148,7 +148,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 1 && GameManager.Instance.TrackIndex == 1)
+        else if (selectedTrack == Constants.COUNTRY_SIDE_THEME && GameManager.Instance.TrackIndex == 1)
         {
            
             foreach (GameObject track in countrySideTracks_600_1024)
@@ -156,7 +156,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 1 && GameManager.Instance.TrackIndex == 2)
+        else if (selectedTrack == Constants.COUNTRY_SIDE_THEME && GameManager.Instance.TrackIndex == 2)
         {
            
             foreach (GameObject track in countrySideTracks_1080_1920)
@@ -164,7 +164,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 1 && GameManager.Instance.TrackIndex == 3)
+        else if (selectedTrack == Constants.COUNTRY_SIDE_THEME && GameManager.Instance.TrackIndex == 3)
         {
             
             foreach (GameObject track in countrySideTracks_768_1024)
@@ -172,7 +172,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 1 && GameManager.Instance.TrackIndex == 4)
+        else if (selectedTrack == Constants.COUNTRY_SIDE_THEME && GameManager.Instance.TrackIndex == 4)
         {
            
             foreach (GameObject track in countrySideTracks_1536_2048)
@@ -180,7 +180,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 1 && GameManager.Instance.TrackIndex == 5)
+        else if (selectedTrack == Constants.COUNTRY_SIDE_THEME && GameManager.Instance.TrackIndex == 5)
         {
   
             foreach (GameObject track in countrySideTracks_500_960)
@@ -188,7 +188,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 2 && GameManager.Instance.TrackIndex == 0)
+        else if (selectedTrack == Constants.BEACH_THEME && GameManager.Instance.TrackIndex == 0)
         {
            
             foreach (GameObject track in beachTracks_640_960)
@@ -196,7 +196,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 2 && GameManager.Instance.TrackIndex == 1)
+        else if (selectedTrack == Constants.BEACH_THEME && GameManager.Instance.TrackIndex == 1)
         {
           
             foreach (GameObject track in beachTracks_600_1024)
@@ -204,7 +204,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 2 && GameManager.Instance.TrackIndex == 2)
+        else if (selectedTrack == Constants.BEACH_THEME && GameManager.Instance.TrackIndex == 2)
         {
          
             foreach (GameObject track in beachTracks_1080_1920)
@@ -212,7 +212,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 2 && GameManager.Instance.TrackIndex == 3)
+        else if (selectedTrack == Constants.BEACH_THEME && GameManager.Instance.TrackIndex == 3)
         {
        
             foreach (GameObject track in beachTracks_768_1024)
@@ -220,7 +220,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 2 && GameManager.Instance.TrackIndex == 4)
+        else if (selectedTrack == Constants.BEACH_THEME && GameManager.Instance.TrackIndex == 4)
         {
           
             foreach (GameObject track in beachTracks_1536_2048)
@@ -228,7 +228,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 2 && GameManager.Instance.TrackIndex == 5)
+        else if (selectedTrack == Constants.BEACH_THEME && GameManager.Instance.TrackIndex == 5)
         {
            
             foreach (GameObject track in beachTracks_500_960)
@@ -236,7 +236,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 3 && GameManager.Instance.TrackIndex == 0)
+        else if (selectedTrack == Constants.SNOW_THEME && GameManager.Instance.TrackIndex == 0)
         {
      
             foreach (GameObject track in snowTracks_640_960)
@@ -244,7 +244,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 3 && GameManager.Instance.TrackIndex == 1)
+        else if (selectedTrack == Constants.SNOW_THEME && GameManager.Instance.TrackIndex == 1)
         {
            
             foreach (GameObject track in snowTracks_600_1024)
@@ -252,7 +252,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 3 && GameManager.Instance.TrackIndex == 2)
+        else if (selectedTrack == Constants.SNOW_THEME && GameManager.Instance.TrackIndex == 2)
         {
            
             foreach (GameObject track in snowTracks_1080_1920)
@@ -260,7 +260,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 3 && GameManager.Instance.TrackIndex == 3)
+        else if (selectedTrack == Constants.SNOW_THEME && GameManager.Instance.TrackIndex == 3)
         {
          
             foreach (GameObject track in snowTracks_768_1024)
@@ -268,7 +268,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 3 && GameManager.Instance.TrackIndex == 4)
+        else if (selectedTrack == Constants.SNOW_THEME && GameManager.Instance.TrackIndex == 4)
         {
           
             foreach (GameObject track in snowTracks_1536_2048)
@@ -276,7 +276,7 @@ public class GameSceneTrackCollection : MonoBehaviour
                 track.GetComponent<Track>().CreatePool();
             }
         }
-        else if (selectedTrack == 3 && GameManager.Instance.TrackIndex == 5)
+        else if (selectedTrack == Constants.SNOW_THEME && GameManager.Instance.TrackIndex == 5)
         {
   
             foreach (GameObject track in snowTracks_500_960)
@@ -312,7 +312,7 @@ public class GameSceneTrackCollection : MonoBehaviour
         }
 
         Track track=null;
-        if (selectedTrack == 0)
+        if (selectedTrack == Constants.JUNGLE_THEME)
         {
             
             // Same size order as in CreateTracksPool; all four themes follow it.
@@ -329,7 +329,7 @@ public class GameSceneTrackCollection : MonoBehaviour
             else if(GameManager.Instance.TrackIndex==5)
                 track = jungleTracks_500_960[randomIndex].GetComponent<Track>().Spawn(position);
         }
-        else if (selectedTrack == 1)
+        else if (selectedTrack == Constants.COUNTRY_SIDE_THEME)
         {
           
             if(GameManager.Instance.TrackIndex==0)
@@ -345,7 +345,7 @@ public class GameSceneTrackCollection : MonoBehaviour
             else if(GameManager.Instance.TrackIndex==5)
                 track = countrySideTracks_500_960[randomIndex].GetComponent<Track>().Spawn(position);
         }
-        else if (selectedTrack == 2)
+        else if (selectedTrack == Constants.BEACH_THEME)
         {
            
             if(GameManager.Instance.TrackIndex==0)
@@ -361,7 +361,7 @@ public class GameSceneTrackCollection : MonoBehaviour
             else if(GameManager.Instance.TrackIndex==5)
                 track = beachTracks_500_960[randomIndex].GetComponent<Track>().Spawn(position);
         }
-        else if (selectedTrack == 3)
+        else if (selectedTrack == Constants.SNOW_THEME)
         {
            
             if(GameManager.Instance.TrackIndex==0)

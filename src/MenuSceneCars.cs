@@ -23,7 +23,7 @@ public class MenuSceneCars : MonoBehaviour
         float   randomY = Random.Range(-8, -1);
         Vector3 toPos   = new Vector3(cars[carCounter].transform.position.x, randomY, 0);
 
-        toPos.y = toPos.y * GetCameraOrthographicSize() / 9.6f;
+        toPos.y = toPos.y * GetCameraOrthographicSize() / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 
         MoveCar(cars[carCounter], cars[carCounter].transform.position, toPos);
 

@@ -18,7 +18,7 @@ public class MenuSceneMoveTrack : MonoBehaviour
         
         // Scales the scroll with the camera size against a base of 9.6, so at size 9.6 the track
         // moves 20 units a second and at size 4.8 it moves 10.
-        speed = speed * GameManager.Instance.CameraOrthographicSize / 9.6f;
+        speed = speed * GameManager.Instance.CameraOrthographicSize / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
         
         transform.Translate(new Vector3 (0, speed, 0));
     }

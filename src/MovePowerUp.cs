@@ -24,7 +24,7 @@ public class MovePowerUp : MonoBehaviour
     
     public float GetSpeed()
     {
-        return GameManager.Instance.CarSpeed * GameManager.Instance.CameraOrthographicSize / 9.6f;
+        return GameManager.Instance.CarSpeed * GameManager.Instance.CameraOrthographicSize / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
     }
     
     void checkPosition()

@@ -38,7 +38,7 @@ public class MoveTrack : MonoBehaviour
     
     public float GetSpeed()
     {
-        return GameManager.Instance.CarSpeed * GameManager.Instance.CameraOrthographicSize / 9.6f;
+        return GameManager.Instance.CarSpeed * GameManager.Instance.CameraOrthographicSize / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
     }
     
     void detectTouch()
@@ -53,7 +53,7 @@ public class MoveTrack : MonoBehaviour
             SoundManager.Instance.PlayCarEngineHighSound();
             
             // Holding eases speed toward 60 by a deltaTime share each frame.
-            GameManager.Instance.CarSpeed = Mathf.Lerp(GameManager.Instance.CarSpeed, 60.0f, Time.deltaTime * 1.0f);
+            GameManager.Instance.CarSpeed = Mathf.Lerp(GameManager.Instance.CarSpeed, Constants.CAR_MAX_SPEED_HIGH, Time.deltaTime * Constants.CAR_SPEED_UP);
         }
         else if (!GameManager.Instance.IsPlayerCarDead && Time.timeScale == 1.0f)
         {
@@ -80,7 +80,7 @@ public class MoveTrack : MonoBehaviour
             }
 
             // Eases 1% of the gap toward 40 each frame, whatever the frame time.
-            GameManager.Instance.CarSpeed = Mathf.Lerp(GameManager.Instance.CarSpeed, 40.0f, 0.01f);
+            GameManager.Instance.CarSpeed = Mathf.Lerp(GameManager.Instance.CarSpeed, Constants.CAR_MAX_SPEED_LOW, 0.01f);
         }
     }
 }

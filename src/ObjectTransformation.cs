@@ -24,7 +24,7 @@ public class ObjectTransformation : MonoBehaviour
 	{
 		Vector3 localScale = gameObject.transform.localScale;
 		float beforeScaleZ = localScale.z;
-		localScale *= GetCameraOrthographicSize () / 9.6f;
+		localScale *= GetCameraOrthographicSize () / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		localScale.z = beforeScaleZ;
 		
 		gameObject.transform.localScale = localScale;
@@ -34,9 +34,9 @@ public class ObjectTransformation : MonoBehaviour
 	{
 		// Above 9.6 only half the extra size counts: 12 gives 9.6 + 1.2 = 10.8, a factor of 1.125.
 		// Smaller sizes are used as they are.
-		if (GameManager.Instance.CameraOrthographicSize > 9.6f) {
-			float diffOrtho = Mathf.Abs(GameManager.Instance.CameraOrthographicSize - 9.6f)*0.5f;
-			return 9.6f + diffOrtho;
+		if (GameManager.Instance.CameraOrthographicSize > Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE) {
+			float diffOrtho = Mathf.Abs(GameManager.Instance.CameraOrthographicSize - Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE)*0.5f;
+			return Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE + diffOrtho;
 		}
 		return GameManager.Instance.CameraOrthographicSize;
 	}
@@ -46,8 +46,8 @@ public class ObjectTransformation : MonoBehaviour
 		Vector3 position = gameObject.transform.position;
 		// Position is scaled about the world origin, so an object at (2, 4) with a factor of 1.125
 		// moves to (2.25, 4.5).
-		position.x *= GetCameraOrthographicSize () / 9.6f;
-		position.y *= GetCameraOrthographicSize () / 9.6f;
+		position.x *= GetCameraOrthographicSize () / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
+		position.y *= GetCameraOrthographicSize () / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		return position;
 	}
 }

@@ -98,7 +98,7 @@ public class PlayerCar : MonoBehaviour
 			// This replaces the velocity, so it overrides the keyboard force added earlier in the
 			// same step. Full tilt of 1 at a 0.02 s step gives 1 * 0.02 * 1500 = 30 units per
 			// second sideways.
-			rigidbody2D.velocity = dir * 1500;
+			rigidbody2D.velocity = dir * Constants.CAR_MOVEMENT_SPEED;
 		}
 	}
 
@@ -130,10 +130,10 @@ public class PlayerCar : MonoBehaviour
 			GamePoolManager.Instance.CarPool.Despawn (other.transform);
 			SoundManager.Instance.PlayFuelCollectSound ();
 			tk2dTextMesh flyingScoreClone = (tk2dTextMesh)Instantiate (flyingScore, other.transform.position, Quaternion.identity);
-			flyingScoreClone.text = 1500.ToString ();
+			flyingScoreClone.text = Constants.FUEL_OVERTAKE_SCORE.ToString ();
 			int randomVal = UnityEngine.Random.Range (30,40);
 			GameManager.Instance.Fuel += randomVal;
-			gameController.SetScore (1500);
+			gameController.SetScore (Constants.FUEL_OVERTAKE_SCORE);
 			gameController.SetFuel (GameManager.Instance.Fuel);
 		} else if (other.transform.CompareTag ("Invisible")) {
 			Destroy (other.transform.gameObject);
@@ -163,7 +163,7 @@ public class PlayerCar : MonoBehaviour
 
 	IEnumerator stopInvisiblePower ()
 	{
-		yield return new WaitForSeconds (6f);
+		yield return new WaitForSeconds (Constants.INVISIBLE_TIME_OUT);
 		if (--invisibleTimers > 0)
 			yield break;
 		GameManager.Instance.IsInvisiblePower = false;

@@ -149,8 +149,8 @@ public class RedCar : MonoBehaviour {
 		{
 			tk2dTextMesh flyingScoreClone = (tk2dTextMesh)Instantiate(flyingScore , car.position , Quaternion.identity);
 			flyingScoreClone.color = Color.red;
-			gameController.GetComponent<GameController>().SetScore(100);
-			flyingScoreClone.text = 100.ToString();
+			gameController.GetComponent<GameController>().SetScore(Constants.RED_CAR_OVERTAKE_SCORE);
+			flyingScoreClone.text = Constants.RED_CAR_OVERTAKE_SCORE.ToString();
 		}
 	}
 }

@@ -57,19 +57,19 @@ public class ThemeSelectionButtonHandler : MonoBehaviour {
 	}
 	void ChangeSprite(int selectedId){
 		themeSprite.sprite = selectedTheme[selectedId];
-		if(selectedId == 0){
-			PlayerPrefs.SetInt("Theme",0);			//jungle 
+		if(selectedId == Constants.JUNGLE_THEME){
+			PlayerPrefs.SetInt("Theme",Constants.JUNGLE_THEME);			//jungle 
 
 
-		}else if(selectedId == 1){
-			PlayerPrefs.SetInt("Theme",1);			// countree siad
+		}else if(selectedId == Constants.COUNTRY_SIDE_THEME){
+			PlayerPrefs.SetInt("Theme",Constants.COUNTRY_SIDE_THEME);			// countree siad
 
-		}else if(selectedId == 2){
-			PlayerPrefs.SetInt("Theme",2);		//baech
+		}else if(selectedId == Constants.BEACH_THEME){
+			PlayerPrefs.SetInt("Theme",Constants.BEACH_THEME);		//baech
 			
 		}
-		else if(selectedId == 3){
-			PlayerPrefs.SetInt("Theme",3);		//snow				
+		else if(selectedId == Constants.SNOW_THEME){
+			PlayerPrefs.SetInt("Theme",Constants.SNOW_THEME);		//snow				
 		}
 		// Four theme buttons are assumed, so buttons and both sprite arrays need at least four
 		// entries.

@@ -30,7 +30,7 @@ public class TrackAllocation : MonoBehaviour
 		int randomTrackNumber = Random.Range(0,10);
 		// Theme chooses the family and TrackIndex chooses the screen-size set. The chosen array
 		// needs at least three prefabs.
-		if(PlayerPrefs.GetInt("Theme")==0){
+		if(PlayerPrefs.GetInt("Theme")==Constants.JUNGLE_THEME){
 			if(GameManager.Instance.TrackIndex==0){
 				availableTracks = GameManager.Instance.trackCollection.jungleTracks_640_960;
 			}else if(GameManager.Instance.TrackIndex==1){
@@ -45,7 +45,7 @@ public class TrackAllocation : MonoBehaviour
 
 				availableTracks = GameManager.Instance.trackCollection.jungleTracks_500_960;
 			}
-		}else if(PlayerPrefs.GetInt("Theme")==1){
+		}else if(PlayerPrefs.GetInt("Theme")==Constants.COUNTRY_SIDE_THEME){
 			if(GameManager.Instance.TrackIndex==0){
 				availableTracks = GameManager.Instance.trackCollection.countrySideTracks_640_960;
 			}else if(GameManager.Instance.TrackIndex==1){
@@ -60,7 +60,7 @@ public class TrackAllocation : MonoBehaviour
 
 				availableTracks = GameManager.Instance.trackCollection.countrySideTracks_500_960;
 			}
-		}else if(PlayerPrefs.GetInt("Theme")==2){
+		}else if(PlayerPrefs.GetInt("Theme")==Constants.BEACH_THEME){
 			if(GameManager.Instance.TrackIndex==0){
 				availableTracks = GameManager.Instance.trackCollection.beachTracks_640_960;
 			}else if(GameManager.Instance.TrackIndex==1){
@@ -75,7 +75,7 @@ public class TrackAllocation : MonoBehaviour
 
 				availableTracks = GameManager.Instance.trackCollection.beachTracks_500_960;
 			}
-		}else if(PlayerPrefs.GetInt("Theme")==3){
+		}else if(PlayerPrefs.GetInt("Theme")==Constants.SNOW_THEME){
 			if(GameManager.Instance.TrackIndex==0){
 				availableTracks = GameManager.Instance.trackCollection.snowTracks_640_960;
 			}else if(GameManager.Instance.TrackIndex==1){

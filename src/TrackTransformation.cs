@@ -25,7 +25,7 @@ public class TrackTransformation : MonoBehaviour
 	{
 		Vector3 localScale = gameObject.transform.localScale;
 		float beforeScaleZ = localScale.z;
-		localScale *= GetCameraOrthographicSize () / 9.6f;
+		localScale *= GetCameraOrthographicSize () / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		localScale.z = beforeScaleZ;
 		
 		gameObject.transform.localScale = localScale;
@@ -34,9 +34,9 @@ public class TrackTransformation : MonoBehaviour
 	float GetCameraOrthographicSize ()
 	{
 		// Above 9.6 this uses the same half-extra rule as ObjectTransformation.
-		if (GameManager.Instance.CameraOrthographicSize > 9.6f) {
-			float diffOrtho = Mathf.Abs(GameManager.Instance.CameraOrthographicSize - 9.6f)*0.5f;
-			return 9.6f + diffOrtho;
+		if (GameManager.Instance.CameraOrthographicSize > Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE) {
+			float diffOrtho = Mathf.Abs(GameManager.Instance.CameraOrthographicSize - Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE)*0.5f;
+			return Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE + diffOrtho;
 		}
 		Vector2 mNativeResolution = Camera.main.GetComponent<tk2dCamera> ().NativeResolution;
 		Vector2 mTargetResolution = Camera.main.GetComponent<tk2dCamera> ().TargetResolution;
@@ -57,8 +57,8 @@ public class TrackTransformation : MonoBehaviour
 		// Same origin-relative scaling as the scale. AdjustPosition is not called from Start, so
 		// position changes only when it is called directly.
 		Vector3 position = gameObject.transform.position;
-		position.x *= GetCameraOrthographicSize () / 9.6f;
-		position.y *= GetCameraOrthographicSize () / 9.6f;
+		position.x *= GetCameraOrthographicSize () / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
+		position.y *= GetCameraOrthographicSize () / Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		return position;
 	}
 }

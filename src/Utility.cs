@@ -9,7 +9,7 @@ public class Utility : MonoBehaviour {
 		// 1.33.
 		float resolution = (float)Screen.height / Screen.width;
 		resolution = float.Parse(resolution.ToString("#.##"));
-		if(resolution == 1.33f)
+		if(resolution == Constants.IPAD_ASPECT_RATIO)
 		{
 			return true;
 		}
@@ -18,8 +18,8 @@ public class Utility : MonoBehaviour {
 	
 	public static Vector3 GetVectorPosition(Vector3 position)
 	{
-		position.x = position.x * GameManager.Instance.CameraOrthographicSize/9.6f;
-		position.y = position.y * GameManager.Instance.CameraOrthographicSize/9.6f;
+		position.x = position.x * GameManager.Instance.CameraOrthographicSize/Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
+		position.y = position.y * GameManager.Instance.CameraOrthographicSize/Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		return position;
 		
 	}
@@ -29,7 +29,7 @@ public class Utility : MonoBehaviour {
 	/// </summary>
 	public static Vector2 GetCarVelocity(Vector2 velocity)
 	{
-		velocity.x = velocity.x * GameManager.Instance.CameraOrthographicSize/9.6f;
+		velocity.x = velocity.x * GameManager.Instance.CameraOrthographicSize/Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		return velocity;
 	}
 	
@@ -38,7 +38,7 @@ public class Utility : MonoBehaviour {
 	/// </summary>
 	public static float GetPosition(float position)
 	{
-		position = position * GameManager.Instance.CameraOrthographicSize /9.6f;
+		position = position * GameManager.Instance.CameraOrthographicSize /Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
 		return position;
 	}
 }

@@ -74,8 +74,8 @@ public class WhiteCar : MonoBehaviour
 		yield return new WaitForSeconds(.3f);
 		if(!GameManager.Instance.IsPlayerCarDead){
 			tk2dTextMesh flyingScoreClone = (tk2dTextMesh)Instantiate(flyingScore,car.position,Quaternion.identity);
-			gameController.GetComponent<GameController>().SetScore(50);
-			flyingScoreClone.text = 50.ToString();
+			gameController.GetComponent<GameController>().SetScore(Constants.WHITE_CAR_OVERTAKE_SCORE);
+			flyingScoreClone.text = Constants.WHITE_CAR_OVERTAKE_SCORE.ToString();
 		}
 	}
 
